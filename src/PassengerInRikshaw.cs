@@ -48,8 +48,8 @@ public class PassengerInRikshaw : MonoBehaviour
 			seatCheck = true;
 		}
 		if (seatCheck) {
-			// This uses integer halving of speed: speed 3 moves at 1, and speed 1 moves at 0.
-			myself.transform.position = Vector3.MoveTowards (transform.position, seatDestination.position, Time.deltaTime * (speed/2));
+			// The walk to the seat goes at half the speed.
+			myself.transform.position = Vector3.MoveTowards (transform.position, seatDestination.position, Time.deltaTime * (speed/2f));
 			anim.SetBool ("walk", false);
 			anim.SetBool ("sitting", true);
 			// Reparenting under PassengerSit makes the seated passenger ride along with the

@@ -76,12 +76,11 @@ public class UIScript : MonoBehaviour
 
 	public void Dia_Success ()
 	{
-		// This runs before the guard, so every call raises LockLevels by one, starting from 4 if
-		// unset.
-		PlayerPrefs.SetInt ("LockLevels", PlayerPrefs.GetInt ("LockLevels", 4) + 1);
 		// Setting isGameOver makes success or failure happen only once, and a paused game cannot
 		// end.
 		if (!isGamePuased && !isGameOver && isGameStart) {
+			// One success raises LockLevels by one, starting from 4 if unset.
+			PlayerPrefs.SetInt ("LockLevels", PlayerPrefs.GetInt ("LockLevels", 4) + 1);
 			soundManager.ChangeSound ();
 			Time.timeScale = 0;
 			dia_success.SetActive (true);

@@ -133,6 +133,7 @@ public class JobTests {
 		menu.ShowRewardedLevel ();
 		Assert.True (menu.noAdsPanel.activeSelf);
 		menu.DisableNoAds ();
+		Assert.False (menu.noAdsPanel.activeSelf);
 		RewardedVideoAdTest.instance.isLoaded = true;
 		menu.ShowRewardedLevel ();
 		Assert.True (menu.noAdsPanel.activeSelf);

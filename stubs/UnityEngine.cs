@@ -120,7 +120,6 @@ namespace UnityEngine {
 			float k = maxDistanceDelta / distance;
 			return new Vector3 (current.x + d.x * k, current.y + d.y * k, current.z + d.z * k);
 		}
-		public override string ToString () { return string.Format ("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
 
 	public struct Quaternion {
@@ -189,8 +188,8 @@ namespace UnityEngine {
 	public class BoxCollider : Collider { }
 
 	public class Animator : Behaviour {
-		public Dictionary<string, bool> bools = new Dictionary<string, bool> ();
-		public List<string> triggers = new List<string> ();
+		Dictionary<string, bool> bools = new Dictionary<string, bool> ();
+		List<string> triggers = new List<string> ();
 		public void SetBool (string name, bool value) { bools [name] = value; }
 		public void SetTrigger (string name) { triggers.Add (name); }
 	}

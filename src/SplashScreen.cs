@@ -7,8 +7,8 @@ public class SplashScreen : MonoBehaviour {
 	void Start () {
 		// After time seconds, the next scene in build order loads.
 		Invoke ("Method", time);
-		// LockLevels goes back to 4 on every launch.
-		PlayerPrefs.SetInt ("LockLevels", 4);
+		// LockLevels starts at 4 on the first launch and keeps the levels unlocked since.
+		PlayerPrefs.SetInt ("LockLevels", PlayerPrefs.GetInt ("LockLevels", 4));
 		Advertisement.Initialize ("YOUR_GAME_ID", false);
 	}
 	void Method(){

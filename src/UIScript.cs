@@ -112,6 +112,7 @@ public class UIScript : MonoBehaviour
 	public void Btn_MainMenu ()
 	{
 		loading.SetActive (true);
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("LevelSelection");
 	}
 
@@ -151,6 +152,7 @@ public class UIScript : MonoBehaviour
 	}
 	public void BtnLevels(){
 		loading.SetActive (true);
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("LevelSelection");
 	}
 	public void ChangeControlls(){

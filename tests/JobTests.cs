@@ -38,9 +38,13 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void SplashInitialisesAdsResetsLocksAndOpensMainMenu () {
+	public void SplashInitialisesAdsKeepsLocksAndOpensMainMenu () {
 		Open<SplashScreen> (0, 9, adReady: false);
 		Assert.True (Advertisement.isInitialized);
+		Assert.Equal (9, PlayerPrefs.GetInt ("LockLevels"));
+		PlayerPrefs.DeleteAll ();
+		SceneManager.LoadScene (0);
+		Host.Frame (0.02f);
 		Assert.Equal (4, PlayerPrefs.GetInt ("LockLevels"));
 		Host.Run (1.9f);
 		Assert.Equal ("Splash", SceneManager.GetActiveScene ().name);
@@ -188,11 +192,13 @@ public class JobTests {
 		Assert.Equal (1, Time.timeScale);
 		foreach (Action<UIScript> button in new Action<UIScript> [] { u => u.Btn_MainMenu (), u => u.BtnLevels (), u => u.Btn_Restart (), u => u.Btn_Next () }) {
 			ui = Open<UIScript> (4);
+			ui.BtnOk ();
+			ui.Btn_Paused ();
 			button (ui);
 			Assert.True (ui.loading.activeSelf);
 			Assert.Equal ("LevelSelection", Scene ());
+			Assert.Equal (1, Time.timeScale);
 		}
-		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]

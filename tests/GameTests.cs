@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	StringWriter log;
 
 	// Opens a scene of the example's build order with fresh saved data, as the game would load it.

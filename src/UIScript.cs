@@ -24,7 +24,7 @@ public class UIScript : MonoBehaviour
 	/// </summary>
 	public static bool isGameStart;
 	public static bool isGameOver;
-	public static bool isGamePuased;
+	public static bool isGamePaused;
 	bool timeCheck;
 	bool controlCheck;
 	public GameObject dia_controls;
@@ -41,7 +41,7 @@ public class UIScript : MonoBehaviour
 		loading.SetActive (false);
 		// The level opens frozen behind the objective panel, and BtnOk restores normal time.
 		Time.timeScale = 0;
-		isGamePuased = false;
+		isGamePaused = false;
 		isGameOver = false;
 		isGameStart = true;
 		objective.SetActive (true);
@@ -63,7 +63,7 @@ public class UIScript : MonoBehaviour
 		mainTimeText.text = gameTime.ToString ();
 		// The cast truncates, so 34.7 displays as 34.
 		gameTime = (int)gametime;
-		if (!isGamePuased && !isGameOver && isGameStart && timeCheck) {
+		if (!isGamePaused && !isGameOver && isGameStart && timeCheck) {
 			// The countdown runs only in time mode while the game is neither paused nor over. With
 			// the default of 35, failure comes once more than 35 seconds of play have passed.
 			if (gametime >= 0) {
@@ -78,7 +78,7 @@ public class UIScript : MonoBehaviour
 	{
 		// Setting isGameOver makes success or failure happen only once, and a paused game cannot
 		// end.
-		if (!isGamePuased && !isGameOver && isGameStart) {
+		if (!isGamePaused && !isGameOver && isGameStart) {
 			// One success raises LockLevels by one, starting from 4 if unset.
 			PlayerPrefs.SetInt ("LockLevels", PlayerPrefs.GetInt ("LockLevels", 4) + 1);
 			soundManager.ChangeSound ();
@@ -92,7 +92,7 @@ public class UIScript : MonoBehaviour
 
 	public void Dia_Failed ()
 	{
-		if (!isGamePuased && !isGameOver && isGameStart) {
+		if (!isGamePaused && !isGameOver && isGameStart) {
 			soundManager.ChangeSound ();
 			Time.timeScale = 0;
 			isGameOver = true;
@@ -102,8 +102,8 @@ public class UIScript : MonoBehaviour
 
 	public void Dia_Paused ()
 	{
-		if (!isGamePuased && !isGameOver && isGameStart) {
-			isGamePuased = true;
+		if (!isGamePaused && !isGameOver && isGameStart) {
+			isGamePaused = true;
 			Time.timeScale = 0;
 			dia_pause.SetActive (true);
 		}
@@ -134,7 +134,7 @@ public class UIScript : MonoBehaviour
 
 	public void Btn_Resume ()
 	{
-		isGamePuased = false;
+		isGamePaused = false;
 		Time.timeScale = 1;
 		dia_pause.SetActive (false);
 	}
